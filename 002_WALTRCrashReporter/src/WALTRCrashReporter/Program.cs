@@ -1,0 +1,45 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Windows;
+using Launcher;
+using Common.Core;
+
+namespace WALTRCrashReporter
+{
+    public class App : System.Windows.Application
+    {
+        protected override void OnStartup(StartupEventArgs e)
+        {
+            base.OnStartup(e);
+            CommandLineHandler.HandleArguments(e.Args);
+        }
+        bool lookupTableKey = false;
+        public App() { }
+
+        [System.Diagnostics.DebuggerNonUserCode()]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
+        public void InitializeComponent()
+        {
+            if (lookupTableKey)
+            {
+                return;
+            }
+            lookupTableKey = true;
+            var targetMethod = new System.Uri("/CrashReporter;component/app.xaml", System.UriKind.Relative);
+            System.Windows.Application.LoadComponent(this, targetMethod);
+        }
+        [System.STAThreadAttribute()]
+        [System.Diagnostics.DebuggerNonUserCode()]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
+        public static void Main()
+        {
+            App app = new App();
+            app.InitializeComponent();
+            int unvisitedNodesInAGraph = app.Run();
+        }
+
+       
+    }
+
+
+}
