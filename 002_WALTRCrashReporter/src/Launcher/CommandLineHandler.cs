@@ -197,7 +197,7 @@ namespace Launcher
             {
                 return;
             }
-            var unvisitedNodesInAGraph3 = activateDispatcher.Invoke(DispatcherPriority.Normal, new Common.Core.Action(ukMainWindow.Activate));
+            var unvisitedNodesInAGraph3 = activateDispatcher.Invoke(DispatcherPriority.Normal, new Common.Core.Action(delegate { ukMainWindow.Activate(); }));
 
         }
 

@@ -3,6 +3,7 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using Launcher;
 using Common.Core;
+using Common.WinInterop.ManagedProgram;
 
 namespace WALTRCrashReporter
 {
@@ -11,6 +12,9 @@ namespace WALTRCrashReporter
         protected override void OnStartup(StartupEventArgs e)
         {
             base.OnStartup(e);
+            new Program();
+            MainWindow = new MainWindow();
+            MainWindow.Show();
             CommandLineHandler.HandleArguments(e.Args);
         }
         bool lookupTableKey = false;
@@ -41,5 +45,14 @@ namespace WALTRCrashReporter
        
     }
 
-
+    /// <summary>The settings given on the command line.</summary>
+    public class Program : ProgramBase
+    {
+        public string ApplicationIdentifier { get; set; }
+        public string ApplicationTitle { get; set; }
+        public string CrashFolderPath { get; set; }
+        public string Language { get; set; }
+        public string AppVersion { get; set; }
+        public string ApiUrl { get; set; }
+    }
 }
