@@ -113,10 +113,10 @@ namespace Launcher
                 // A null or empty crash folder counts as missing, so Directory.Exists is never
                 // reached with such a value.
                 crashSourceDirectoryExists = !string.IsNullOrEmpty(CurrentProgram.CrashFolderPath) && Directory.Exists(CurrentProgram.CrashFolderPath);
-                if (showIfError && !crashSourceDirectoryExists)
+                if (showIfError)
                 {
-                    // Shutdown happens only when the option was given, the crash folder is
-                    // missing, and the file count is zero or less. Any exception from the count is
+                    // Shutdown happens only when the option was given and the crash folder, missing
+                    // or not, holds no files. Any exception from the count is
                     // swallowed below, and the window is then shown anyway.
                     if (ReportUtilities.GetFilesCount(CurrentProgram.CrashFolderPath) <= 0)
                     {
