@@ -129,28 +129,28 @@ namespace Launcher
             }
             catch
             {
-            };
+            }
 
-            MainWindow ukMainWindow = null;
+            MainWindow mainWindow = null;
             // The main window is read on the dispatcher thread. The captured variable stays null
             // if no MainWindow of this type exists.
             Common.Core.Action targetMethod = delegate
             {
-                ukMainWindow = Application.Current.MainWindow as MainWindow;
+                mainWindow = Application.Current.MainWindow as MainWindow;
             };
 
             if (Application.Current.Dispatcher == null)
             {
                 return;
             }
-            var unvisitedNodesInAGraph = Application.Current.Dispatcher.Invoke(DispatcherPriority.Normal, targetMethod);
+            Application.Current.Dispatcher.Invoke(DispatcherPriority.Normal, targetMethod);
 
             // Without a report window there is nothing to fill or activate, so the rest is
             // skipped.
-            if (ukMainWindow == null)
+            if (mainWindow == null)
             {
                 return;
-            };
+            }
             try
             {
                 // The file list falls back to an empty string when the folder is null or the list
@@ -168,36 +168,36 @@ namespace Launcher
                     {
                         errorLogsLocation = ReportUtilities.GetLogFilesString(logsLocation);
                     }
-                };
-                var mainWindowDispatcher = ukMainWindow.Dispatcher;
+                }
+                var mainWindowDispatcher = mainWindow.Dispatcher;
                 if (mainWindowDispatcher != null)
                 {
                     // Window properties are set on the window's own dispatcher thread. Failures in
                     // gathering or assigning text are swallowed, and activation below still runs.
-                    var unvisitedNodesInAGraph2 = mainWindowDispatcher.Invoke(DispatcherPriority.Normal, new Common.Core.Action(delegate
+                    mainWindowDispatcher.Invoke(DispatcherPriority.Normal, new Common.Core.Action(delegate
                     {
-                        ukMainWindow.AppTitleName = CurrentProgram.ApplicationTitle;
-                        ukMainWindow.CrashText = errorLocation;
-                        ukMainWindow.LogsText = errorLogsLocation;
-                        ukMainWindow.SysInfoText = ReportUtilities.GetSysInfoString();
+                        mainWindow.AppTitleName = CurrentProgram.ApplicationTitle;
+                        mainWindow.CrashText = errorLocation;
+                        mainWindow.LogsText = errorLogsLocation;
+                        mainWindow.SysInfoText = ReportUtilities.GetSysInfoString();
                         // The crash folder is added to CustomErrorLocations only when it was found
                         // to exist earlier.
                         if (crashSourceDirectoryExists)
                         {
-                            ukMainWindow.CustomErrorLocations.Add(CurrentProgram.CrashFolderPath);
+                            mainWindow.CustomErrorLocations.Add(CurrentProgram.CrashFolderPath);
                         }
                     }));
                 }
             }
             catch
             {
-            };
-            var activateDispatcher = ukMainWindow.Dispatcher;
+            }
+            var activateDispatcher = mainWindow.Dispatcher;
             if (activateDispatcher == null)
             {
                 return;
             }
-            var unvisitedNodesInAGraph3 = activateDispatcher.Invoke(DispatcherPriority.Normal, new Common.Core.Action(delegate { ukMainWindow.Activate(); }));
+            activateDispatcher.Invoke(DispatcherPriority.Normal, new Common.Core.Action(delegate { mainWindow.Activate(); }));
 
         }
 
