@@ -17,20 +17,20 @@ namespace WALTRCrashReporter
             MainWindow.Show();
             CommandLineHandler.HandleArguments(e.Args);
         }
-        bool lookupTableKey = false;
+        bool _contentLoaded = false;
         public App() { }
 
         [System.Diagnostics.DebuggerNonUserCode()]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
         public void InitializeComponent()
         {
-            if (lookupTableKey)
+            if (_contentLoaded)
             {
                 return;
             }
-            lookupTableKey = true;
-            var targetMethod = new System.Uri("/CrashReporter;component/app.xaml", System.UriKind.Relative);
-            System.Windows.Application.LoadComponent(this, targetMethod);
+            _contentLoaded = true;
+            var resourceLocater = new System.Uri("/CrashReporter;component/app.xaml", System.UriKind.Relative);
+            System.Windows.Application.LoadComponent(this, resourceLocater);
         }
         [System.STAThreadAttribute()]
         [System.Diagnostics.DebuggerNonUserCode()]
@@ -39,7 +39,7 @@ namespace WALTRCrashReporter
         {
             App app = new App();
             app.InitializeComponent();
-            int unvisitedNodesInAGraph = app.Run();
+            app.Run();
         }
 
        
