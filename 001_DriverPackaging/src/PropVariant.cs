@@ -11,7 +11,7 @@ namespace DriverPackaging
 		/// value field overlaid at offset 8, so only the field matching the tag is meaningful.
 		/// </summary>
 		[FieldOffset(0)] ushort _valueType;
-		[FieldOffset(8)] IntPtr PropVariantPtr;
+		[FieldOffset(8)] IntPtr ptrVal;
 		[FieldOffset(8)] byte byteVal;
 		[FieldOffset(8)] long longVal;
 		[FieldOffset(8)] short boolVal;
@@ -32,7 +32,7 @@ namespace DriverPackaging
 			Clear();
 			_valueType = (ushort)VarEnum.VT_LPWSTR;
 			// The string is allocated with CoTaskMem so PropVariantClear can free it.
-			PropVariantPtr = Marshal.StringToCoTaskMemUni(val);
+			ptrVal = Marshal.StringToCoTaskMemUni(val);
 		}
 
 		/// <summary>Sets this instance to be a Boolean type.</summary>
@@ -45,7 +45,7 @@ namespace DriverPackaging
 			boolVal = (short)(val ? -1 : 0);
 		}
 
-		public string GetString() => Marshal.PtrToStringUni(PropVariantPtr);
+		public string GetString() => Marshal.PtrToStringUni(ptrVal);
 
 		/// <summary>Clears the current instance.</summary>
 		public void Clear() => PropVariantClear(ref this);
